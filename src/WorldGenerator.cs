@@ -1,0 +1,133 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Blox
+{
+    class WorldGenerator
+    {
+
+        public static Random rand = new Random();
+
+        public static Block[][] blocks;
+
+        /// <summary>
+        /// Generates a new procedural world.
+        /// </summary>   
+        public static void Generate()
+        {
+            int grass = 0;
+            
+            blocks = new Block[300][];
+
+            for (int i = 0; i < blocks.Length; i++)
+            {
+                blocks[i] = new Block[100];
+            }
+            for (int i = 0; i < blocks.Length; i++)
+            {
+                for (int j = 0; j < blocks[i].Length; j++)
+                {
+                    blocks[i][j] = new Block(Blocks.air, (int)i, (int)j, "air");
+                }
+            }
+            int oldY = 0;
+            bool tank = false;
+            bool sandbox = false;
+            bool water = false;
+            int special = 0;
+            for (int x = 0; x < blocks.Length; x++)
+            {
+                int grassvar = 0;
+                if (grass == 0)
+                {
+                    grassvar = rand.Next(-2, 2);
+                    if (grassvar == 1)
+                    {
+                        grass++;
+                    }
+                }
+                else
+                {
+                    grass++;
+                    if (grass > 3)
+                    {
+                        grassvar = 0;
+
+                    }
+                }
+
+                int offx = rand.Next(-6, 6);
+
+                int calcy = oldY + offx;
+                if (calcy > 40)
+                {
+                    calcy = 40;
+                }
+                if (calcy < 0)
+                {
+                    calcy = 0;
+                }
+                for (int y = 39; y > calcy; y--)
+                {
+                    if(y == calcy+1)
+                    {
+                        special = rand.Next(-1, 4);
+                        if (special == 1)
+                        {
+                            if (!tank)
+                            {
+                                blocks[x][y] = new Block(Blocks.snake_tank, (int)x, (int)y, "snake_tank");
+
+                                tank = true;
+                            }
+                        }
+                        else if (special == 2)
+                        {
+                            if (!sandbox)
+                            {
+                                blocks[x][y] = new Block(Blocks.cursed_sandbox, (int)x, (int)y, "cursed_sandbox");
+                                sandbox = true;
+                            }
+                        }
+                        else if (special == 3)
+                        {
+                            if (!water)
+                            {
+                                if(calcy < 10)
+                                {
+                                    blocks[x][y] = new Block(Blocks.water_solid, (int)x, (int)y, "solid_water");
+                                    water = true;
+
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (grassvar == 0)
+                            {
+                                blocks[x][y] = new Block(Blocks.grass, (int)x, (int)y, "grass");
+                            }
+                            else
+                            {
+                                blocks[x][y] = new Block(Blocks.grass_corrupted, (int)x, (int)y, "grass_corrupted");
+                            }
+                        }
+                        
+                    }
+                    else
+                    {
+                        if(grassvar == 0)
+                        {
+                            blocks[x][y] = new Block(Blocks.dirt, (int)x, (int)y, "dirt");
+                        }else
+                        {
+                            blocks[x][y] = new Block(Blocks.dirt_corrupted, (int)x, (int)y, "dirt_corrupted");
+                        }
+                    }
+                }
+                oldY = calcy;
+            }
+        }
+    }
+}
