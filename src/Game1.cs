@@ -25,7 +25,7 @@ namespace Blox
         Song titlescreen;
         Song day;
         public SpriteFont font;
-        WebSocket ws = new WebSocket("ws://game-server.example");
+        WebSocket ws = new WebSocket(Environment.GetEnvironmentVariable("BLOX_SERVER") ?? "ws://game-server.example");
 
         List<Player> players = new List<Player>();
         bool ingame = false;
@@ -245,6 +245,7 @@ namespace Blox
             {
                 world = loadWorld(worlddata);
             }
+            world.player = player;
         }
 
         World loadWorld(string worlddata)
