@@ -52,9 +52,9 @@ namespace Blox
             ws.Closed += new EventHandler(websocket_Closed);
             ws.MessageReceived += new EventHandler<MessageReceivedEventArgs>(websocket_MessageReceived);
 
-            ws.Open();
             Trace.WriteLine("Plugins loaded.");
             base.Initialize();
+            ws.Open();
         }
 
         void websocket_Opened(object sender, EventArgs e)
@@ -245,7 +245,6 @@ namespace Blox
             {
                 world = loadWorld(worlddata);
             }
-            world.player = player;
         }
 
         World loadWorld(string worlddata)

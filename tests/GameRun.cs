@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Net.WebSockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using Blox;
@@ -41,9 +42,19 @@ static class GameRun
         Directory.CreateDirectory("worlds");
         File.WriteAllText("worlds/world.wld", worldFile);
         var game = new Game1();
+        Frame(game);
+        // Run() shows the window and gives it the keyboard; RunOneFrame() alone does not.
+        SDL_ShowWindow(game.Window.Handle);
+        SDL_SetWindowInputFocus(game.Window.Handle);
         Until(game, () => Get<Player>(game, "player") != null);
         return game;
     }
+
+    [DllImport("libSDL2-2.0.so.0")]
+    static extern void SDL_ShowWindow(IntPtr window);
+
+    [DllImport("libSDL2-2.0.so.0")]
+    static extern int SDL_SetWindowInputFocus(IntPtr window);
 
     public static void Stop(Game1 game)
     {
@@ -123,11 +134,15 @@ class Peer : IDisposable
     void Listen()
     {
         var buffer = new byte[1 << 16];
-        while (socket.State == WebSocketState.Open)
+        try
         {
-            var r = socket.ReceiveAsync(buffer, CancellationToken.None).Result;
-            heard.Enqueue(Encoding.UTF8.GetString(buffer, 0, r.Count));
+            while (true)
+            {
+                var r = socket.ReceiveAsync(buffer, CancellationToken.None).Result;
+                heard.Enqueue(Encoding.UTF8.GetString(buffer, 0, r.Count));
+            }
         }
+        catch (AggregateException) { }
     }
 
     public void Send(string body)
