@@ -58,7 +58,9 @@ static class GameRun
 
     public static void Stop(Game1 game)
     {
-        Get<WebSocket4Net.WebSocket>(game, "ws").Close();
+        var ws = Get<WebSocket4Net.WebSocket>(game, "ws");
+        ws.Close();
+        SpinWait.SpinUntil(() => ws.State == WebSocket4Net.WebSocketState.Closed, 5000);
         Xdo("keyup shift+d+z+x+c mouseup 1");
         game.Dispose();
     }

@@ -42,4 +42,8 @@ async Task Serve(HttpListenerContext context)
     }
     catch (WebSocketException) { }
     lock (clients) clients.Remove(socket);
+    if (socket.State == WebSocketState.CloseReceived)
+    {
+        await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None);
+    }
 }
