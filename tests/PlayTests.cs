@@ -155,12 +155,12 @@ public class PlayTests
         world.blocks[11][2] = new Block(Blocks.grass, 11, 2, "grass");
         Evil.corruptioncooldown = 0;
         Frame(game);
+        Assert.Equal(2000, Evil.corruptioncooldown);
         Assert.Equal("grass_corrupted", world.blocks[11][2].type);
         Assert.All(Enumerable.Range(11, 80), i => Assert.Equal("dirt_corrupted", world.blocks[i][3].type));
         Assert.Equal("dirt", world.blocks[200][3].type);
         Assert.Equal("dirt", world.blocks[9][3].type);
         Until(game, () => peer.Heard("Spawn^Eater") && world.entities.Any(e => e.ai is EaterAI));
-        Assert.Equal(2000, Evil.corruptioncooldown + 1);
         Stop(game);
     }
 }

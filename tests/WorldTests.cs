@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Blox;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 using static GameRun;
 
@@ -15,6 +16,7 @@ public class WorldTests
         Assert.Equal(300, world.blocks.Length);
         Assert.All(world.blocks, column => Assert.Equal(100, column.Length));
         Assert.Equal(0, Get<int>(game, "gameState"));
+        Assert.Same(Get<Song>(game, "titlescreen"), MediaPlayer.Queue.ActiveSong);
         Assert.Same(Get<Player>(game, "player"), world.player);
         Stop(game);
     }

@@ -35,7 +35,11 @@ async Task Serve(HttpListenerContext context)
             {
                 foreach (WebSocket client in clients.Where(c => c.State == WebSocketState.Open))
                 {
-                    client.SendAsync(message.ToArray(), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+                    try
+                    {
+                        client.SendAsync(message.ToArray(), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+                    }
+                    catch (AggregateException) { } // a client that went away must not end the sender's connection
                 }
             }
         }
