@@ -70,11 +70,6 @@ static class GameRun
         return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
     }
 
-    public static void Set(object o, string field, object value)
-    {
-        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
-    }
-
     public static World World(Game1 game) => Get<World>(game, "world");
 
     /// <summary>One pass of the game's own loop: the platform's event pump, then Update and Draw.</summary>
