@@ -90,7 +90,7 @@ namespace Blox
                         e.health -= 1;
                         // The new health is broadcast so other players see the same value; the id
                         // in the message is the entity's spawn id.
-                        Textures.ws.Send("@PLEXI x %Chat% Send Blox^EntityHealth^" + myid + "^" + e.health);
+                        Textures.ws.Send("@PLEXI x %Chat% Send Blox^EntityHealth^" + myid + "^" + e.health + "^" + Textures.id);
                         if (e.health < 1)
                         {
                             MediaPlayer.Stop();

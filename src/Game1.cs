@@ -90,7 +90,10 @@ namespace Blox
                                 Textures.ws = ws;
 
                                 player = new Player(tex, id, id);
-                                players.Add(player);
+                                lock (players)
+                                {
+                                    players.Add(player);
+                                }
                                 if (world != null)
                                 {
                                     world.player = player;
@@ -98,9 +101,12 @@ namespace Blox
                                 ingame = true;
                             }
                         }
-                        else
+                        else if (!players.Exists(p => p.id == int.Parse(messsage[2])))
                         {
-                            players.Add(new Player(tex, int.Parse(messsage[2]), id));
+                            lock (players)
+                            {
+                                players.Add(new Player(tex, int.Parse(messsage[2]), id));
+                            }
                         }
                     }
                     if (messsage[1] == "Pos")
@@ -176,7 +182,7 @@ namespace Blox
                     }
                     if (messsage[1] == "EntityHealth")
                     {
-                        if (id != (int.Parse(messsage[2])))
+                        if (id != (int.Parse(messsage[4])))
                         {
                             for (int i = 0; i < world.entities.Count; i++)
                             {
@@ -444,7 +450,7 @@ namespace Blox
                 Rectangle playRect = new Rectangle(350, 200, 100, 50);
                 if(playRect.Contains(mx,my))
                 {
-                    if (Mouse.GetState().LeftButton == ButtonState.Pressed)
+                    if (Mouse.GetState().LeftButton == ButtonState.Pressed && ingame)
                     {
                         gameState = 1;
                         MediaPlayer.Stop();
@@ -459,6 +465,9 @@ namespace Blox
                     if (ms.LeftButton == ButtonState.Pressed)
                     {
                         System.IO.File.WriteAllText("worlds/world.wld","noworld");
+                        WorldGenerator.Generate();
+                        world = new World(WorldGenerator.blocks);
+                        world.player = player;
                     }
                 }
             }
@@ -536,11 +545,14 @@ namespace Blox
             {
                 spriteBatch.Begin();
                 world.render(spriteBatch);
-                foreach(Player p in players)
+                lock (players)
                 {
-                    p.hostx = world.worldx;
-                    p.hosty = world.worldy;
-                    p.render(spriteBatch);
+                    foreach(Player p in players)
+                    {
+                        p.hostx = world.worldx;
+                        p.hosty = world.worldy;
+                        p.render(spriteBatch);
+                    }
                 }
                 spriteBatch.Draw(mouse, new Rectangle(mx, my, 30, 30), Color.White);
 

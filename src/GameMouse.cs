@@ -62,7 +62,7 @@ namespace Blox
         public GameMouse(Texture2D texture, Vector2 centerPoint, ContentManager mgr)
         {
             content = mgr;
-            Texture = content.Load<Texture2D>("Textures\\crosshair");
+            Texture = texture ?? content.Load<Texture2D>("Textures\\crosshair");
             CenterPoint = centerPoint;
             State = Mouse.GetState();
 

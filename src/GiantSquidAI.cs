@@ -104,7 +104,7 @@ namespace Blox
                         {
                             e.health--;
                             // Broadcasts the new health under this entity's spawn id.
-                            Textures.ws.Send("@PLEXI x %Chat% Send Blox^EntityHealth^" + myid + "^" + e.health);
+                            Textures.ws.Send("@PLEXI x %Chat% Send Blox^EntityHealth^" + myid + "^" + e.health + "^" + Textures.id);
                             hurtCooldown = 3;
                         }
                     }

@@ -81,7 +81,7 @@ namespace Blox
                     if (hurtcooldown < 1)
                     {
                         e.health -= 1;
-                        Textures.ws.Send("@PLEXI x %Chat% Send Blox^EntityHealth^" + myid + "^" + e.health);
+                        Textures.ws.Send("@PLEXI x %Chat% Send Blox^EntityHealth^" + myid + "^" + e.health + "^" + Textures.id);
                         hurtcooldown = 2;
                     }
                 }

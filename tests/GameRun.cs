@@ -36,17 +36,26 @@ static class GameRun
         return "ws://127.0.0.1:" + port;
     }
 
-    public static Game1 Start(string worldFile = "noworld")
+    /// <summary>Starts a game on the stand-in and waits for its own player, or on a closed port when <paramref name="answered"/> is false.</summary>
+    public static Game1 Start(string worldFile = "noworld", bool answered = true)
     {
-        Environment.SetEnvironmentVariable("BLOX_SERVER", server);
+        Environment.SetEnvironmentVariable("BLOX_SERVER", answered ? server : "ws://127.0.0.1:1");
         Directory.CreateDirectory("worlds");
         File.WriteAllText("worlds/world.wld", worldFile);
         var game = new Game1();
         Frame(game);
+        // WebSocket4Net 0.15.1 never goes on with a connect that the system completes at once, as one
+        // to this machine sometimes is; such a game waits forever, so start another.
+        var ws = Get<WebSocket4Net.WebSocket>(game, "ws");
+        if (answered && !SpinWait.SpinUntil(() => ws.State != WebSocket4Net.WebSocketState.Connecting, 3000))
+        {
+            game.Dispose();
+            return Start(worldFile);
+        }
         // Run() shows the window and gives it the keyboard; RunOneFrame() alone does not.
         SDL_ShowWindow(game.Window.Handle);
         SDL_SetWindowInputFocus(game.Window.Handle);
-        Until(game, () => Get<Player>(game, "player") != null);
+        Until(game, () => !answered || Get<Player>(game, "player") != null);
         return game;
     }
 

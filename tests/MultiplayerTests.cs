@@ -28,6 +28,18 @@ public class MultiplayerTests
     }
 
     [Fact]
+    public void PlayersJoiningWhileTheGameDrawsAreAllAdded()
+    {
+        var game = Start();
+        using var peer = new Peer();
+        Play(game);
+        var players = Get<System.Collections.Generic.List<Player>>(game, "players");
+        var joins = System.Threading.Tasks.Task.Run(() => { for (int i = 1; i <= 4000; i++) peer.Send("Me^" + i); });
+        Until(game, () => joins.IsCompleted && players.Count == 4001);
+        Stop(game);
+    }
+
+    [Fact]
     public void BlocksEntitiesAndHealthFollowTheServer()
     {
         var game = Start();
@@ -38,7 +50,7 @@ public class MultiplayerTests
         Until(game, () => world.blocks[0][39].type == "air" && world.blocks[1][0].type == "dirt");
         peer.Send("Spawn^GiantSquid");
         Until(game, () => world.entities.Count == 1);
-        peer.Send("EntityHealth^0^7");
+        peer.Send("EntityHealth^0^7^42");
         Until(game, () => world.entities[0].health == 7);
         Stop(game);
     }

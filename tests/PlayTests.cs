@@ -31,6 +31,16 @@ public class PlayTests
     }
 
     [Fact]
+    public void PlayWaitsUntilTheServerHasAnsweredWithThisPlayer()
+    {
+        var game = Start(answered: false);
+        Play(game);
+        Frame(game);
+        Assert.Equal(0, Get<int>(game, "gameState"));
+        Stop(game);
+    }
+
+    [Fact]
     public void ThePlayerFallsOntoTheFloorAndWalksUpToTheWallButNotIntoIt()
     {
         var game = StartOnFlatWorld();
@@ -139,7 +149,7 @@ public class PlayTests
         queen.health = 2;
         Microsoft.Xna.Framework.Input.Mouse.SetPosition(queen.x + world.worldx + 50, queen.y + world.worldy + 30);
         Xdo("mousedown 1");
-        Until(game, () => peer.Heard("EntityHealth^0^0"));
+        Until(game, () => peer.Heard("EntityHealth^0^0^" + Get<int>(game, "id")));
         Assert.False(queen.ai.exists);
         Assert.Same(Textures.day, MediaPlayer.Queue.ActiveSong);
         Stop(game);
