@@ -35,7 +35,6 @@ public class PlayTests
     {
         var game = Start(answered: false);
         Play(game);
-        Frame(game);
         Assert.Equal(0, Get<int>(game, "gameState"));
         Stop(game);
     }
