@@ -60,12 +60,12 @@ namespace Blox
                 }
                 // Scales health to a 30-pixel bar; for example with maxhealth 300 and health 150,
                 // the green part is 15 pixels wide.
-                float pixelConvert = (float)30 / ai.maxhealth;
+                float pixelConvert = 30 / ai.maxhealth;
                 // The bar is only drawn once the entity is below full health.
                 if (health < ai.maxhealth)
                 {
-                    sb.Draw(Textures.x, new Rectangle(x + world.worldx, y + world.worldy + h, (int)30, 10), Color.Red);
-                    sb.Draw(Textures.x, new Rectangle(x + world.worldx, y + world.worldy + h, (int) (System.Math.Round((double) (pixelConvert * health))), 10), Color.Green);
+                    sb.Draw(Textures.x, new Rectangle(x + world.worldx, y + world.worldy + h, 30, 10), Color.Red);
+                    sb.Draw(Textures.x, new Rectangle(x + world.worldx, y + world.worldy + h, (int) (System.Math.Round(pixelConvert * health)), 10), Color.Green);
                 }
                 Console.WriteLine(pixelConvert);
                 Rectangle entity = new Rectangle(x + world.worldx, y + world.worldy, w, h);

@@ -12,7 +12,7 @@ namespace Blox
         /// The spread runs once every 2001 calls.
         /// </summary>
         public static int corruptioncooldown = 2000;
-        public static int[] colums = new int[30];
+        public static int[] columns = new int[30];
 
         public static void corrupt(World world)
         {

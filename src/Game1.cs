@@ -36,7 +36,7 @@ namespace Blox
         int id = new Random().Next();
 
         int gameState = 0;
-        int blockEditTimout = 0;
+        int blockEditTimeout = 0;
         int mx = 0;
         int my = 0;
 
@@ -71,18 +71,18 @@ namespace Blox
             string[] packetdata = e.Message.Split(' ');
             if (packetdata.Length == 5)
             {
-                string[] messsage = packetdata[4].Split('^');
+                string[] message = packetdata[4].Split('^');
 
-                if (messsage[0] == "Blox") //gamemode
+                if (message[0] == "Blox") //gamemode
                 {
-                    if (messsage[1] == "CheckAttendance")
+                    if (message[1] == "CheckAttendance")
                     {
                         ws.Send("@PLEXI x %Chat% Send Blox^Me^" + id);
 
                     }
-                    if (messsage[1] == "Me")
+                    if (message[1] == "Me")
                     {
-                        if (int.Parse(messsage[2]) == id)
+                        if (int.Parse(message[2]) == id)
                         {
                             if (!ingame)
                             {
@@ -101,94 +101,94 @@ namespace Blox
                                 ingame = true;
                             }
                         }
-                        else if (!players.Exists(p => p.id == int.Parse(messsage[2])))
+                        else if (!players.Exists(p => p.id == int.Parse(message[2])))
                         {
                             lock (players)
                             {
-                                players.Add(new Player(tex, int.Parse(messsage[2]), id));
+                                players.Add(new Player(tex, int.Parse(message[2]), id));
                             }
                         }
                     }
-                    if (messsage[1] == "Pos")
+                    if (message[1] == "Pos")
                     {
                         foreach (Player p in players)
                         {
-                            if (p.id == int.Parse(messsage[2]))
+                            if (p.id == int.Parse(message[2]))
                             {
-                                p.scrollx = int.Parse(messsage[3]);
-                                p.scrolly = int.Parse(messsage[4]);
+                                p.scrollx = int.Parse(message[3]);
+                                p.scrolly = int.Parse(message[4]);
                             }
                         }
                     }
-                    if (messsage[1] == "SetBlock")
+                    if (message[1] == "SetBlock")
                     {
                         int bx;
                         int by;
-                        if (messsage.Length > 4
-                            && int.TryParse(messsage[2], out bx) && int.TryParse(messsage[3], out by)
+                        if (message.Length > 4
+                            && int.TryParse(message[2], out bx) && int.TryParse(message[3], out by)
                             && bx >= 0 && bx < world.blocks.Length
                             && by >= 0 && by < world.blocks[bx].Length)
                         {
-                            if (messsage[4] == "air")
+                            if (message[4] == "air")
                             {
                                 world.blocks[bx][by] = new Block(Blocks.air, bx * 20, by * 20, "air");
-                            }else if (messsage[4] == "dirt")
+                            }else if (message[4] == "dirt")
                             {
                                 world.blocks[bx][by] = new Block(Blocks.dirt, bx * 20, by * 20, "dirt");
                             }
                         }
                     }
 
-                    if (messsage[1] == "Spawn")
+                    if (message[1] == "Spawn")
                     {
-                        if ((messsage[2] == "DeathSlitherer"))
+                        if ((message[2] == "DeathSlitherer"))
                         {                      
                             MediaPlayer.Stop();
                             MediaPlayer.Play(Content.Load<Song>("sound/music/boss"));
                             world.spawn(new Entity(0, 0, Textures.deathslitherer_head, 30, 30, 100, new DeathSlithererAI(), world, world.entities.Count));
                         }
-                        else if (messsage[2] == "ScorpionQueen")
+                        else if (message[2] == "ScorpionQueen")
                         {
                             MediaPlayer.Stop();
                             MediaPlayer.Play(Content.Load<Song>("sound/music/41_OldOnesArmy"));
                             world.spawn(new Entity(0, 0, Textures.scorpion, 99, 66, 500, new ScorpionqueenAI(), world, world.entities.Count));
                         }
-                        else if (messsage[2] == "GiantSquid")
+                        else if (message[2] == "GiantSquid")
                         {
                             world.spawn(new Entity(0, 0, Textures.squid_frame1, 200, 300, 300, new GiantSquidAI(), world, world.entities.Count));
                             MediaPlayer.Stop();
                             MediaPlayer.Play(Content.Load<Song>("sound/music/boss"));
 
-                        } else if (messsage[2] == "Eater")
+                        } else if (message[2] == "Eater")
                         {
                             world.spawn(new Entity(0, 0, Textures.eater_mechanical_frame1, 48, 72, 10, new EaterAI(), world, world.entities.Count));
                         }
                     }
 
-                    if (messsage[1] == "EntityPos")
+                    if (message[1] == "EntityPos")
                     {
-                        if (id != (int.Parse(messsage[5])))
+                        if (id != (int.Parse(message[5])))
                         {
                             for (int i = 0; i < world.entities.Count; i++)
                             {
-                                if (i == int.Parse(messsage[2]))
+                                if (i == int.Parse(message[2]))
                                 {
-                                    world.entities[i].x = int.Parse(messsage[3]);
-                                    world.entities[i].y = int.Parse(messsage[4]);
+                                    world.entities[i].x = int.Parse(message[3]);
+                                    world.entities[i].y = int.Parse(message[4]);
                                 }
 
                             }
                         }
                     }
-                    if (messsage[1] == "EntityHealth")
+                    if (message[1] == "EntityHealth")
                     {
-                        if (id != (int.Parse(messsage[4])))
+                        if (id != (int.Parse(message[4])))
                         {
                             for (int i = 0; i < world.entities.Count; i++)
                             {
-                                if (i == int.Parse(messsage[2]))
+                                if (i == int.Parse(message[2]))
                                 {
-                                    world.entities[i].health = int.Parse(messsage[3]);
+                                    world.entities[i].health = int.Parse(message[3]);
                                 }
 
                             }
@@ -291,40 +291,39 @@ namespace Blox
                 {
                     if (ids[i][j] == 0)
                     {
-                        blocks[i][j] = new Block(Blocks.air, (int)i, (int)j, "air");
+                        blocks[i][j] = new Block(Blocks.air, i, j, "air");
                     }
                     if (ids[i][j] == 1)
                     {
-                        blocks[i][j] = new Block(Blocks.dirt, (int)i, (int)j, "dirt");
+                        blocks[i][j] = new Block(Blocks.dirt, i, j, "dirt");
                     }
                     if (ids[i][j] == 2)
                     {
-                        blocks[i][j] = new Block(Blocks.grass, (int)i, (int)j, "grass");
+                        blocks[i][j] = new Block(Blocks.grass, i, j, "grass");
                     }
                     if (ids[i][j] == 3)
                     {
-                        blocks[i][j] = new Block(Blocks.dirt_corrupted, (int)i, (int)j, "dirt_corrupted");
+                        blocks[i][j] = new Block(Blocks.dirt_corrupted, i, j, "dirt_corrupted");
                     }
                     if (ids[i][j] == 4)
                     {
-                        blocks[i][j] = new Block(Blocks.grass_corrupted, (int)i, (int)j, "grass_corrupted");
+                        blocks[i][j] = new Block(Blocks.grass_corrupted, i, j, "grass_corrupted");
                     }
                     if (ids[i][j] == 5)
                     {
-                        blocks[i][j] = new Block(Blocks.snake_tank, (int)i, (int)j, "snake_tank");
+                        blocks[i][j] = new Block(Blocks.snake_tank, i, j, "snake_tank");
                     }
                     if (ids[i][j] == 6)
                     {
-                        blocks[i][j] = new Block(Blocks.cursed_sandbox, (int)i, (int)j, "cursed_sandbox");
+                        blocks[i][j] = new Block(Blocks.cursed_sandbox, i, j, "cursed_sandbox");
                     }
                     if (ids[i][j] == 7)
                     {
-                        blocks[i][j] = new Block(Blocks.water_solid, (int)i, (int)j, "solid_water");
+                        blocks[i][j] = new Block(Blocks.water_solid, i, j, "solid_water");
                     }
                 }
             }
-            World w = new World(blocks);
-            return w;
+            return new World(blocks);
         }
 
         protected override void UnloadContent()
@@ -372,7 +371,7 @@ namespace Blox
                 {
                     for (int y = 0; y < world.blocks[x].Length; y++)
                     {
-                        if (blockEditTimout < 1)
+                        if (blockEditTimeout < 1)
                         {
                             if (world.blocks[x][y].rect.Contains(mx, my))
                             {
@@ -384,7 +383,7 @@ namespace Blox
                                     {
                                         if (player.holding == 2)
                                         {
-                                            world.blocks[x][y] = new Block(Blocks.dirt, (int)x * 20, (int)y * 20, "dirt");
+                                            world.blocks[x][y] = new Block(Blocks.dirt, x * 20, y * 20, "dirt");
                                             ws.Send("@PLEXI x %Chat% Send Blox^SetBlock^" + x + "^" + y + "^" + "dirt");
                                         }
                                     }
@@ -406,13 +405,13 @@ namespace Blox
                                             }
                                             if (world.blocks[x][y].type != "snake_tank" && world.blocks[x][y].type != "cursed_sandbox" && world.blocks[x][y].type != "solid_water")
                                             {
-                                                world.blocks[x][y] = new Block(Blocks.air, (int)x * 20, (int)y * 20, "air");
+                                                world.blocks[x][y] = new Block(Blocks.air, x * 20, y * 20, "air");
                                                 ws.Send("@PLEXI x %Chat% Send Blox^SetBlock^"+x+"^"+y+"^"+"air");
 
                                             }
                                         }
                                     }
-                                    blockEditTimout = 10;
+                                    blockEditTimeout = 10;
                                 }
                             }
                         }
@@ -432,7 +431,7 @@ namespace Blox
                 {
                     player.holding = 2;
                 }
-                blockEditTimout--;
+                blockEditTimeout--;
                 Rectangle save = new Rectangle(600, 400, 50, 30);
                 if(save.Contains(ms.X,ms.Y))
                 {

@@ -28,7 +28,7 @@ namespace Blox
             {
                 for (int j = 0; j < blocks[i].Length; j++)
                 {
-                    blocks[i][j] = new Block(Blocks.air, (int)i, (int)j, "air");
+                    blocks[i][j] = new Block(Blocks.air, i, j, "air");
                 }
             }
             int oldY = 0;
@@ -57,9 +57,9 @@ namespace Blox
                     }
                 }
 
-                int offx = rand.Next(-6, 6);
+                int offy = rand.Next(-6, 6);
 
-                int calcy = oldY + offx;
+                int calcy = oldY + offy;
                 if (calcy > 40)
                 {
                     calcy = 40;
@@ -77,7 +77,7 @@ namespace Blox
                         {
                             if (!tank)
                             {
-                                blocks[x][y] = new Block(Blocks.snake_tank, (int)x, (int)y, "snake_tank");
+                                blocks[x][y] = new Block(Blocks.snake_tank, x, y, "snake_tank");
 
                                 tank = true;
                             }
@@ -86,7 +86,7 @@ namespace Blox
                         {
                             if (!sandbox)
                             {
-                                blocks[x][y] = new Block(Blocks.cursed_sandbox, (int)x, (int)y, "cursed_sandbox");
+                                blocks[x][y] = new Block(Blocks.cursed_sandbox, x, y, "cursed_sandbox");
                                 sandbox = true;
                             }
                         }
@@ -96,7 +96,7 @@ namespace Blox
                             {
                                 if(calcy < 10)
                                 {
-                                    blocks[x][y] = new Block(Blocks.water_solid, (int)x, (int)y, "solid_water");
+                                    blocks[x][y] = new Block(Blocks.water_solid, x, y, "solid_water");
                                     water = true;
 
                                 }
@@ -106,11 +106,11 @@ namespace Blox
                         {
                             if (grassvar == 0)
                             {
-                                blocks[x][y] = new Block(Blocks.grass, (int)x, (int)y, "grass");
+                                blocks[x][y] = new Block(Blocks.grass, x, y, "grass");
                             }
                             else
                             {
-                                blocks[x][y] = new Block(Blocks.grass_corrupted, (int)x, (int)y, "grass_corrupted");
+                                blocks[x][y] = new Block(Blocks.grass_corrupted, x, y, "grass_corrupted");
                             }
                         }
                         
@@ -119,10 +119,10 @@ namespace Blox
                     {
                         if(grassvar == 0)
                         {
-                            blocks[x][y] = new Block(Blocks.dirt, (int)x, (int)y, "dirt");
+                            blocks[x][y] = new Block(Blocks.dirt, x, y, "dirt");
                         }else
                         {
-                            blocks[x][y] = new Block(Blocks.dirt_corrupted, (int)x, (int)y, "dirt_corrupted");
+                            blocks[x][y] = new Block(Blocks.dirt_corrupted, x, y, "dirt_corrupted");
                         }
                     }
                 }
